@@ -1,0 +1,9 @@
+using MathNet.Numerics.LinearAlgebra;
+
+/// <summary>
+/// Holds no state; the constructor takes no arguments and does nothing.
+/// </summary>
+public class kMeansClusterClass
+{
+    public kMeansClusterClass() { }
+}

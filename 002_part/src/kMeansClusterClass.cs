@@ -3,7 +3,7 @@ using MathNet.Numerics.LinearAlgebra;
 /// <summary>
 /// All fields are static, so every instance and caller shares one working state.
 /// </summary>
-public class kMeansClusterClass
+public partial class kMeansClusterClass
 {
     private static Matrix y;
     private static Matrix tempSize;

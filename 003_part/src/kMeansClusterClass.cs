@@ -3,7 +3,7 @@ using MathNet.Numerics.LinearAlgebra;
 /// <summary>
 /// Holds no state; the constructor takes no arguments and does nothing.
 /// </summary>
-public class kMeansClusterClass
+public partial class kMeansClusterClass
 {
     public kMeansClusterClass() { }
 }

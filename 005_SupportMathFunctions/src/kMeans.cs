@@ -48,8 +48,8 @@ namespace SupportMathFunctions
                     // randomly-selected data points
                     for (int i=0; i< k;i++)
                     {
-                        // Permutation values run from 1 to n, while row indexes run from 0.
-                        index = randx[i, 0];
+                        // Permutation values run from 1 to n; subtracting one gives a row index.
+                        index = randx[i, 0] - 1;
                         Matrix mByRow = MatrixSupport.GetMatrixByRow(index,m);
                         MatrixSupport.CreateAndSetRow(ref c,mByRow,i);
                     }

@@ -49,6 +49,21 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void KMeansWithRandomSeedsLabelsEveryRow()
+        {
+            for (int run = 0; run < 20; run++)
+            {
+                Matrix c = null;
+                Matrix result = kMeans.kMeansCluster(ref c, M(2, 0, 0, 10, 0, 0, 10, 10, 10), 3, true);
+                Assert.Equal(3, c.RowCount);
+                for (int i = 0; i < 4; i++)
+                    Assert.InRange(result[i, 2], 0, 2);
+                for (int j = 0; j < 3; j++)
+                    Assert.InRange(c[j, 0] + c[j, 1], 0, 20);
+            }
+        }
+
+        [Fact]
         public void KMeansWithNoMoreRowsThanClustersNumbersEachRow()
         {
             Matrix c = M(1, 7);

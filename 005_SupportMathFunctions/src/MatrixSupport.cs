@@ -426,14 +426,14 @@ namespace SupportMathFunctions
                 if (k > 1)
                     vTemp = (Vector)Find(labels,j);
                 else
-                    vTemp = CreateInterval(1,n);
+                    vTemp = CreateInterval(0,n - 1);
 
                 int n_i = vTemp.Length;
                 // Clusters with one point or none contribute nothing and leave their Sintra entry
                 // and centre row at zero.
                 if (n_i > 1)
                 {
-                    Matrix dataDiff = data.GetMatrix(0, n_i - 1, 0, p - 1);
+                    Matrix dataDiff = GetMatrixByRow(vTemp, data);
                     Matrix madedataDiff = MeanMatrix(dataDiff, 1);
                     tempMatrix.SetRowVector(madedataDiff.GetRowVector(0), j);
                     Matrix temp1 = new Matrix(n_i, madedataDiff.ColumnCount);

@@ -106,6 +106,24 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void ValidSumSquresScattersEachClustersOwnRows()
+        {
+            Matrix T = null, W = null, B = null, Sintra = null, Sinter = null;
+            Matrix data = M(1, 0, 10, 0, 10), labels = M(4, 0, 1, 0, 1);
+            MatrixSupport.ValidSumSqures(ref T, ref W, ref B, ref Sintra, ref Sinter, data, labels, 2);
+            Assert.True(T == M(1, 100));
+            Assert.True(W == M(1, 0));
+            Assert.True(B == M(1, 100));
+            Assert.True(Sintra == M(2, 0, 0));
+            Assert.True(Sinter[0, 1] > 0 && Sinter[0, 1] == Sinter[1, 0] && Sinter[0, 0] == 0);
+
+            MatrixSupport.ValidSumSqures(ref T, ref W, ref B, ref Sintra, ref Sinter, data, labels, 1);
+            Assert.True(W == T);
+            Assert.True(B == M(1, 0));
+            Assert.True(Sintra == M(1, 5));
+        }
+
+        [Fact]
         public void MatrixHelpersGiveDescribedResults()
         {
             Matrix m = M(2, 1, 2, 3, 4);

@@ -225,7 +225,7 @@ namespace SupportMathFunctions
                 else if (m.RowCount <= index)
                 {
                     Matrix m1 = new Matrix(index + 1, v.Length);
-                    m1.SetMatrix(0, index - 1, 0, m.ColumnCount - 1, m);
+                    m1.SetMatrix(0, m.RowCount - 1, 0, m.ColumnCount - 1, m);
                     m1.SetRowVector(v, index);
                     m = new Matrix(m1.RowCount, m1.ColumnCount);
                     m.SetMatrix(0, m1.RowCount - 1, 0, m1.ColumnCount - 1, m1);
@@ -252,7 +252,7 @@ namespace SupportMathFunctions
                 else if (m.ColumnCount < index)
                 {
                     Matrix m1 = new Matrix(v.Length, index);
-                    m1.SetMatrix(0, m.RowCount - 1, 0, index - 2, m);
+                    m1.SetMatrix(0, m.RowCount - 1, 0, m.ColumnCount - 1, m);
                     m1.SetColumnVector(v, index - 1);
                     m = new Matrix(m1.RowCount, m1.ColumnCount);
                     m.SetMatrix(0, m1.RowCount - 1, 0, m1.ColumnCount - 1, m1);

@@ -161,6 +161,18 @@ namespace ScientificComputing.Tests
         }
 
         [Fact]
+        public void CreateAndSetRowAndColumnGrowAcrossAGap()
+        {
+            Matrix m = M(2, 1, 2, 3, 4);
+            MatrixSupport.CreateAndSetRow(ref m, M(2, 8, 9), 4);
+            Assert.True(m == M(2, 1, 2, 3, 4, 0, 0, 0, 0, 8, 9));
+
+            m = M(1, 1, 2);
+            MatrixSupport.CreateAndSetColumn(ref m, M(2, 8, 9), 4);
+            Assert.True(m == M(4, 1, 0, 0, 8, 2, 0, 0, 9));
+        }
+
+        [Fact]
         public void MatrixHelpersRejectBadArguments()
         {
             Matrix m = M(2, 1, 2, 3, 4);

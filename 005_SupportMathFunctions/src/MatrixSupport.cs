@@ -464,7 +464,7 @@ namespace SupportMathFunctions
                     {
                         Matrix t = Abs(tempMatrix.GetRowVector(i) - tempMatrix.GetRowVector(j));
                         t.ArrayPower(2);
-                        Sinter[i, j] = Math.Pow(Sum2(t)[0,0], 2);
+                        Sinter[i, j] = Math.Pow(Sum2(t)[0,0], 0.5);
                         Sinter[j, i] = Sinter[i, j];
                     }
                 }

@@ -115,7 +115,7 @@ namespace ScientificComputing.Tests
             Assert.True(W == M(1, 0));
             Assert.True(B == M(1, 100));
             Assert.True(Sintra == M(2, 0, 0));
-            Assert.True(Sinter[0, 1] > 0 && Sinter[0, 1] == Sinter[1, 0] && Sinter[0, 0] == 0);
+            Assert.True(Sinter == M(2, 0, 10, 10, 0));
 
             MatrixSupport.ValidSumSqures(ref T, ref W, ref B, ref Sintra, ref Sinter, data, labels, 1);
             Assert.True(W == T);

@@ -11,7 +11,7 @@ namespace SupportMathFunctions
 		public class ClusterData
 		{
 			public Matrix m;
-			public int k;
+			public int count;
 		}
 		
 		/// <summary>
@@ -28,7 +28,7 @@ namespace SupportMathFunctions
 			for (int cluster = 0; cluster < k; ++cluster)
 			{
 				Z.Add(new ClusterData());
-				// Each buffer is sized for every row of X, and k counts the rows actually filled.
+				// Each buffer is sized for every row of X, and count is the number of rows filled.
 				Z[cluster].m = new Matrix(X.RowCount, X.ColumnCount);
 			}
 			
@@ -36,15 +36,15 @@ namespace SupportMathFunctions
 			{
 				// The last column of L holds each row's cluster index.
 				int cluster = (int)L[i, L.ColumnCount - 1];
-				Z[cluster].m.SetRowVector(X.GetRowVector(i), (int)Z[cluster].k);
-				++Z[cluster].k;
+				Z[cluster].m.SetRowVector(X.GetRowVector(i), (int)Z[cluster].count);
+				++Z[cluster].count;
 			}
 			
 			for (int cluster = 0; cluster < Z.Count; ++cluster)
 			{
-				V.data[cluster] = Covariance.GetCovarianceMatrix(Z[cluster].m.GetMatrix(0,  Z[cluster].k - 1, 0, X.ColumnCount - 1));
+				V.data[cluster] = Covariance.GetCovarianceMatrix(Z[cluster].m.GetMatrix(0,  Z[cluster].count - 1, 0, X.ColumnCount - 1));
 				// A cluster's weight is its share of the rows, such as 30 of 120 rows giving 0.25.
-				W[0, cluster] = (double) Z[cluster].k / (double) X.RowCount;
+				W[0, cluster] = (double) Z[cluster].count / (double) X.RowCount;
 			}
 		}
 	}

@@ -154,9 +154,9 @@ namespace SupportMathFunctions
 			objFcn = x;
 			// Distances are raised to -2/(exp-1), which is -2 for exp 2, so closer centres get
 			// larger weights.
-			Matrix dOdistTemp = Matrix.ArrayPower(dist, -2.0 / (exp - 1.0));
+			Matrix distPower = Matrix.ArrayPower(dist, -2.0 / (exp - 1.0));
 			// Dividing by the column sums makes each point's new memberships total one.
-			uNew = Matrix.ArrayDivide(dOdistTemp, MatrixSupport.Ones(k, 1) * (Matrix)MatrixSupport.Sum(dOdistTemp));
+			uNew = Matrix.ArrayDivide(distPower, MatrixSupport.Ones(k, 1) * (Matrix)MatrixSupport.Sum(distPower));
 		}
 					
 	}

@@ -183,26 +183,26 @@ namespace SupportMathFunctions
         /// </summary>
         public static Matrix RetriveMinimumIndexesVector(Matrix m, int dimension)
         {
-            Vector retriveMax;
+            Vector minimumIndexes;
             int i;
             if (dimension == 2)//for rows
             {
-                retriveMax = new Vector(m.RowCount);
+                minimumIndexes = new Vector(m.RowCount);
                 for (i = 0; i < m.RowCount; i++)
-                    retriveMax[i] = MinimumCordIndex(m.GetRowVector(i));
+                    minimumIndexes[i] = MinimumCordIndex(m.GetRowVector(i));
             }
             else if (dimension == 1)//for columns
             {
-                retriveMax = new Vector(m.ColumnCount);
+                minimumIndexes = new Vector(m.ColumnCount);
                 for (i = 0; i < m.ColumnCount; i++)
-                    retriveMax[i] = MinimumCordIndex(m.GetColumnVector(i));
+                    minimumIndexes[i] = MinimumCordIndex(m.GetColumnVector(i));
             }
             else
             {
                 throw new ArgumentException("Currently, only 1 and 2 are the supported values of dimension");
             }
-            Matrix retrive = new Matrix(retriveMax.Length, 1);
-            retrive.SetColumnVector(retriveMax, 0);
+            Matrix retrive = new Matrix(minimumIndexes.Length, 1);
+            retrive.SetColumnVector(minimumIndexes, 0);
             return retrive;
         }
         /// <summary>
@@ -287,25 +287,25 @@ namespace SupportMathFunctions
         /// </summary>
         public static Vector RetrieveMinimumVector(Matrix m, int dimension)
         {
-            Vector retriveMax;
+            Vector minimums;
             int i;
             if (dimension == 1)//for rows
             {
-                retriveMax = new Vector(m.RowCount);
+                minimums = new Vector(m.RowCount);
                 for (i = 0; i < m.RowCount; i++)
-                    retriveMax[i] = MinimumCord(m.GetRowVector(i));
+                    minimums[i] = MinimumCord(m.GetRowVector(i));
             }
             else if (dimension == 2)//for columns
             {
-                retriveMax = new Vector(m.ColumnCount);
+                minimums = new Vector(m.ColumnCount);
                 for (i = 0; i < m.ColumnCount; i++)
-                    retriveMax[i] = MinimumCord(m.GetColumnVector(i));
+                    minimums[i] = MinimumCord(m.GetColumnVector(i));
             }
             else
             {
                 throw new ArgumentException("Currently, only 1 and 2 are the supported dimension values");
             }
-            return retriveMax;
+            return minimums;
         }        
         /// <summary>
         /// The strict comparison keeps the first of tied minima; an empty vector gives 0.
@@ -336,7 +336,7 @@ namespace SupportMathFunctions
         /// </summary>
         public static Vector RetrieveMinimumColumnVector(Matrix m)
         {
-            Vector retriveMax = new Vector(m.ColumnCount);
+            Vector minimums = new Vector(m.ColumnCount);
             for (int i = 0; i < m.ColumnCount; i++)
             {
                 double min = m[0, i];
@@ -345,9 +345,9 @@ namespace SupportMathFunctions
                     if (m[j, i] < min)
                         min = m[j, i];
                 }
-                retriveMax[i] = min;
+                minimums[i] = min;
             }
-            return retriveMax;
+            return minimums;
         }
         public static Matrix Max(Matrix m)
         {
@@ -418,7 +418,7 @@ namespace SupportMathFunctions
             meanData = data - meanData;
             T = Matrix.Transpose(meanData) * meanData;
             W = new Matrix(T.RowCount,T.ColumnCount);
-            Matrix tempMatrix = new Matrix(k, p);
+            Matrix centers = new Matrix(k, p);
             Sintra=new Matrix(1,k);
             for (int j = 0; j < k; j++)
             {
@@ -434,11 +434,11 @@ namespace SupportMathFunctions
                 if (n_i > 1)
                 {
                     Matrix dataDiff = GetMatrixByRow(vTemp, data);
-                    Matrix madedataDiff = MeanMatrix(dataDiff, 1);
-                    tempMatrix.SetRowVector(madedataDiff.GetRowVector(0), j);
-                    Matrix temp1 = new Matrix(n_i, madedataDiff.ColumnCount);
+                    Matrix clusterMean = MeanMatrix(dataDiff, 1);
+                    centers.SetRowVector(clusterMean.GetRowVector(0), j);
+                    Matrix temp1 = new Matrix(n_i, clusterMean.ColumnCount);
                     for (int i = 0; i < n_i; i++)
-                        temp1.SetRowVector(madedataDiff.GetRowVector(0), i);
+                        temp1.SetRowVector(clusterMean.GetRowVector(0), i);
                     dataDiff -= temp1;
                     W = W + Matrix.Transpose(dataDiff) * dataDiff;
                     // Squares, sums each row and takes the square root, giving each row's distance
@@ -462,7 +462,7 @@ namespace SupportMathFunctions
                     // a zero diagonal.
                     for (int j = i + 1; j < k; j++)
                     {
-                        Matrix t = Abs(tempMatrix.GetRowVector(i) - tempMatrix.GetRowVector(j));
+                        Matrix t = Abs(centers.GetRowVector(i) - centers.GetRowVector(j));
                         t.ArrayPower(2);
                         Sinter[i, j] = Math.Pow(Sum2(t)[0,0], 0.5);
                         Sinter[j, i] = Sinter[i, j];

@@ -90,8 +90,8 @@ namespace SupportMathFunctions
                         // mean of an empty set, which would divide by zero.
                         if (x.RowCount != 0)
                         {
-                            Matrix mByColumn = MatrixSupport.GetMatrixByRow(x, m);
-                            Matrix mMean = MatrixSupport.MeanMatrix(mByColumn, 1);
+                            Matrix mByRow = MatrixSupport.GetMatrixByRow(x, m);
+                            Matrix mMean = MatrixSupport.MeanMatrix(mByRow, 1);
                             MatrixSupport.CreateAndSetRow(ref c,mMean,j);
                         }
                     }

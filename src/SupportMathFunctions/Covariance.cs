@@ -15,7 +15,7 @@ namespace SupportMathFunctions
             if (n == 0) throw new Exception("No data");
 
             double sum = 0;
-            for (int i = 0; i <data.Length; i++) sum += data[i]; ;
+            for (int i = 0; i <data.Length; i++) sum += data[i];
             return sum / n;
         }
         /// <summary>
@@ -36,16 +36,13 @@ namespace SupportMathFunctions
             return Math.Sqrt(GetVariance(data));
         }
         /// <summary>
-        /// Sample covariance with denominator n-1; the standard deviations are computed but do not
-        /// enter the result.
+        /// Sample covariance with denominator n-1.
         /// </summary>
         public static double GetCovariance(Vector x, Vector y)
         {
             if (x.Length != y.Length) throw new Exception("Length of sources is different");
             double ave_x = GetAverage(x);
-            double d_x = GetStdev(x);
             double ave_y = GetAverage(y);
-            double d_y = GetStdev(y);
             int n = x.Length;
 
             double sum = 0;

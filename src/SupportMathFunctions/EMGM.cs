@@ -36,7 +36,7 @@ namespace SupportMathFunctions
 			{
 				// The last column of L holds each row's cluster index.
 				int cluster = (int)L[i, L.ColumnCount - 1];
-				Z[cluster].m.SetRowVector(X.GetRowVector(i), (int)Z[cluster].count);
+				Z[cluster].m.SetRowVector(X.GetRowVector(i), Z[cluster].count);
 				++Z[cluster].count;
 			}
 			
@@ -44,7 +44,7 @@ namespace SupportMathFunctions
 			{
 				V.data[cluster] = Covariance.GetCovarianceMatrix(Z[cluster].m.GetMatrix(0,  Z[cluster].count - 1, 0, X.ColumnCount - 1));
 				// A cluster's weight is its share of the rows, such as 30 of 120 rows giving 0.25.
-				W[0, cluster] = (double) Z[cluster].count / (double) X.RowCount;
+				W[0, cluster] = (double) Z[cluster].count / X.RowCount;
 			}
 		}
 	}

@@ -67,21 +67,17 @@ namespace SupportMathFunctions
 		public static Matrix FCMMain(Matrix data, Matrix clusterN)
 		{
 			Matrix dataN = null;
-			Matrix dimension = null;
 			Matrix exp = null;
 			Matrix maxIter = null;
 			Matrix minImprove = null;
-			Matrix displayInfo = null;
 			Matrix objFcn = null;
 			Matrix objValue = null;
 			Matrix center = null;
 
 			dataN = MatrixSupport.Size(data, 1);
-			dimension = MatrixSupport.Size(data, 2);
 			exp = 2.0;
 			maxIter = 100.0;
 			minImprove = 0.00001;
-			displayInfo = 1.0;
 			objFcn = new Matrix((int)(double)(maxIter), 1);
 			Matrix U = InitFCM((int)(double)(clusterN), (int)(double)(dataN));
 			
@@ -89,7 +85,7 @@ namespace SupportMathFunctions
 			// more than minImprove.
 			for (int iter = 0; iter < (double)maxIter; ++iter)
 			{
-				objValue = (double)objFcn[iter, 0];
+				objValue = objFcn[iter, 0];
 				// U is passed both as the ref output and as the current partition; the right-hand
 				// side is read before the new partition replaces U.
 				StepFCM(ref U, ref center, ref objValue, data, U, (int)(double)clusterN, (double)exp);
@@ -150,8 +146,7 @@ namespace SupportMathFunctions
 			Matrix dist = MatrixSupport.GetDistanceMatrix(center, m);
 			Matrix distCopy = dist.Clone();
 			distCopy.ArrayPower(2.0);
-			double x = (double)MatrixSupport.Sum(MatrixSupport.Sum(Matrix.ArrayMultiply(distCopy, um)));
-			objFcn = x;
+			objFcn = MatrixSupport.Sum(MatrixSupport.Sum(Matrix.ArrayMultiply(distCopy, um)));
 			// Distances are raised to -2/(exp-1), which is -2 for exp 2, so closer centres get
 			// larger weights.
 			Matrix distPower = Matrix.ArrayPower(dist, -2.0 / (exp - 1.0));

@@ -227,8 +227,7 @@ namespace SupportMathFunctions
                     Matrix m1 = new Matrix(index + 1, v.Length);
                     m1.SetMatrix(0, m.RowCount - 1, 0, m.ColumnCount - 1, m);
                     m1.SetRowVector(v, index);
-                    m = new Matrix(m1.RowCount, m1.ColumnCount);
-                    m.SetMatrix(0, m1.RowCount - 1, 0, m1.ColumnCount - 1, m1);
+                    m = m1;
                 }
             }
         }
@@ -254,8 +253,7 @@ namespace SupportMathFunctions
                     Matrix m1 = new Matrix(v.Length, index);
                     m1.SetMatrix(0, m.RowCount - 1, 0, m.ColumnCount - 1, m);
                     m1.SetColumnVector(v, index - 1);
-                    m = new Matrix(m1.RowCount, m1.ColumnCount);
-                    m.SetMatrix(0, m1.RowCount - 1, 0, m1.ColumnCount - 1, m1);
+                    m = m1;
                 }
             }
         }
@@ -424,7 +422,7 @@ namespace SupportMathFunctions
             {
                 Vector vTemp;
                 if (k > 1)
-                    vTemp = (Vector)Find(labels,j);
+                    vTemp = Find(labels,j);
                 else
                     vTemp = CreateInterval(0,n - 1);
 
@@ -446,7 +444,7 @@ namespace SupportMathFunctions
                     dataDiff.ArrayPower(2);
                     dataDiff = Sum2(dataDiff);
                     dataDiff.ArrayPower(0.5);
-                    Sintra[0, j] = MeanVector((Vector)dataDiff);
+                    Sintra[0, j] = MeanVector(dataDiff);
                     
                 }
             }

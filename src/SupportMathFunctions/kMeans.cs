@@ -40,9 +40,8 @@ namespace SupportMathFunctions
             {
                 if (isRand == 1)
                 {
-                    Matrix indexes = n; 
                     // Permute the indices of the data randomly 
-                    randx=RandomSupport.RandomPermutation((int)indexes);
+                    randx=RandomSupport.RandomPermutation(n);
                
                     // Initialise the seeds using the specified number of
                     // randomly-selected data points

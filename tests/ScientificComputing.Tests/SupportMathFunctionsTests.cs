@@ -3,7 +3,7 @@ using System.Linq;
 using MathNet.Numerics.LinearAlgebra;
 using SupportMathFunctions;
 using Xunit;
-using static ScientificComputing.Tests.PartsTests;
+using static ScientificComputing.Tests.CalcAndUtilityTests;
 
 namespace ScientificComputing.Tests
 {

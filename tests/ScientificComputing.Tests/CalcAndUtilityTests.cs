@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ScientificComputing.Tests
 {
-    public class PartsTests
+    public class CalcAndUtilityTests
     {
         // A rows-by-cols matrix filled row by row from values.
         internal static Matrix M(int cols, params double[] values)
